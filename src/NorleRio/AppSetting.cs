@@ -81,14 +81,13 @@ namespace NorleRio
                     {
                         // Sections that are not client settings sections are left untouched.
                         if (cs as ClientSettingsSection == null) continue;
-                        ClientSettingsSection newSection = new ClientSettingsSection();
+                        // The section is cleared and refilled, so its whole contents are replaced
+                        // by the current values.
+                        ClientSettingsSection newSection = (ClientSettingsSection)cs;
+                        newSection.Settings.Clear();
                         foreach (SettingsProperty pv in appSettings.Properties)
                             if (!pv.Attributes.ContainsValue(new UserScopedSettingAttribute()))
                                 newSection.Settings.Add(newElement(pv, appSettings));
-                        // The section is removed and re-added under the same name, so its whole
-                        // contents are replaced by the current values.
-                        csg.Sections.Remove(cs.SectionInformation.Name);
-                        csg.Sections.Add(cs.SectionInformation.Name, newSection);
                     }
                 // Full mode writes every property, not just those that changed.
                 cc.Save(ConfigurationSaveMode.Full);

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using ObraFen.Properties;
@@ -12,11 +13,11 @@ namespace ObraFen.Tests
         {
             XmlDocument doc = new XmlDocument();
             doc.Load(path);
-            return doc.SelectSingleNode("/configuration/applicationSettings/ObraFen.Properties.Settings/setting[@name='" + name + "']/value").InnerText;
+            return Assert.Single(doc.SelectNodes("/configuration/applicationSettings/ObraFen.Properties.Settings/setting[@name='" + name + "']/value").Cast<XmlNode>()).InnerText;
         }
 
         [Fact]
-        public void SaveWritesTheSettingsIntoTheExeConfig()
+        public void SaveWritesTheSettingsIntoTheExeConfigAndLaterSavesReplaceThem()
         {
             string path = typeof(frmMain).Assembly.Location + ".config";
             File.Delete(path);
@@ -25,9 +26,18 @@ namespace ObraFen.Tests
                 form.Show();
                 Settings.Default.PortName = "COM7";
                 Settings.Default.BaudRate = 115200;
-                ((Button)form.Controls["btnSave"]).PerformClick();
+                Button btnSave = (Button)form.Controls["btnSave"];
+                btnSave.PerformClick();
                 Assert.Equal("COM7", SavedValue(path, "PortName"));
                 Assert.Equal("115200", SavedValue(path, "BaudRate"));
+
+                Settings.Default.PortName = "COM8";
+                btnSave.PerformClick();
+                Assert.Equal("COM8", SavedValue(path, "PortName"));
+
+                Settings.Default.PortName = null;
+                btnSave.PerformClick();
+                Assert.Equal("COM1", SavedValue(path, "PortName"));
             }
         }
     }
