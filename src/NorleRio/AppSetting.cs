@@ -25,7 +25,7 @@ namespace NorleRio
 
             // A null current value falls back to the property's default value.
             if (appSettings[pv.Name] == null) 
-                strTemp = pv.DefaultValue.ToString();
+                strTemp = Convert.ToString(pv.DefaultValue);
             else
                 if (pv.SerializeAs == SettingsSerializeAs.Xml)
                 {
@@ -68,19 +68,23 @@ namespace NorleRio
                 {
                     cc.SectionGroups.Add("applicationSettings", new ApplicationSettingsGroup());
                     csg= cc.SectionGroups["applicationSettings"];
+                }
+                if (csg.Sections[appSettings.Context["GroupName"].ToString()] == null)
+                {
                     ClientSettingsSection newSection = new ClientSettingsSection();
                     foreach (SettingsProperty pv in appSettings.Properties)
                         if (!pv.Attributes.ContainsValue(new UserScopedSettingAttribute()))
                             newSection.Settings.Add(newElement(pv, appSettings));
-                    // A fresh group gets a single section named after the settings context's group
-                    // name.
+                    // A group without this class's section gets one named after the settings
+                    // context's group name.
                     csg.Sections.Add(appSettings.Context["GroupName"].ToString(), newSection);
                 }
                 else
                     foreach (ConfigurationSection cs in csg.Sections)
                     {
-                        // Sections that are not client settings sections are left untouched.
-                        if (cs as ClientSettingsSection == null) continue;
+                        // Sections that are not client settings sections, or belong to another
+                        // settings class, are left untouched.
+                        if (cs as ClientSettingsSection == null || cs.SectionInformation.Name != appSettings.Context["GroupName"].ToString()) continue;
                         // The section is cleared and refilled, so its whole contents are replaced
                         // by the current values.
                         ClientSettingsSection newSection = (ClientSettingsSection)cs;

@@ -9,11 +9,11 @@ namespace ObraFen.Tests
 {
     public class frmMainTests
     {
-        private static string SavedValue(string path, string name)
+        private static string SavedValue(string path, string name, string section = "ObraFen.Properties.Settings")
         {
             XmlDocument doc = new XmlDocument();
             doc.Load(path);
-            return Assert.Single(doc.SelectNodes("/configuration/applicationSettings/ObraFen.Properties.Settings/setting[@name='" + name + "']/value").Cast<XmlNode>()).InnerText;
+            return Assert.Single(doc.SelectNodes("/configuration/applicationSettings/" + section + "/setting[@name='" + name + "']/value").Cast<XmlNode>()).InnerText;
         }
 
         [Fact]
@@ -31,9 +31,12 @@ namespace ObraFen.Tests
                 Assert.Equal("COM7", SavedValue(path, "PortName"));
                 Assert.Equal("115200", SavedValue(path, "BaudRate"));
 
+                // Another settings class's section is left as it is.
+                File.WriteAllText(path, File.ReadAllText(path).Replace("ObraFen.Properties.Settings", "Other.Settings"));
                 Settings.Default.PortName = "COM8";
                 btnSave.PerformClick();
                 Assert.Equal("COM8", SavedValue(path, "PortName"));
+                Assert.Equal("COM7", SavedValue(path, "PortName", "Other.Settings"));
 
                 Settings.Default.PortName = null;
                 btnSave.PerformClick();
