@@ -44,8 +44,8 @@ namespace NorleRio
             {
                 // Drops the XML declaration the serializer emits, because InnerXml of the value
                 // element cannot hold one; only text after the first "?>" is kept.
-                int xx = strTemp.IndexOf("?>");
-                if (xx > 0) strTemp = strTemp.Substring(xx+2);
+                int declarationEnd = strTemp.IndexOf("?>");
+                if (declarationEnd > 0) strTemp = strTemp.Substring(declarationEnd+2);
                 e.InnerXml = strTemp;
             }
             else
