@@ -87,11 +87,11 @@ namespace NorleRio
                         if (cs as ClientSettingsSection == null || cs.SectionInformation.Name != appSettings.Context["GroupName"].ToString()) continue;
                         // The section is cleared and refilled, so its whole contents are replaced
                         // by the current values.
-                        ClientSettingsSection newSection = (ClientSettingsSection)cs;
-                        newSection.Settings.Clear();
+                        ClientSettingsSection section = (ClientSettingsSection)cs;
+                        section.Settings.Clear();
                         foreach (SettingsProperty pv in appSettings.Properties)
                             if (!pv.Attributes.ContainsValue(new UserScopedSettingAttribute()))
-                                newSection.Settings.Add(newElement(pv, appSettings));
+                                section.Settings.Add(newElement(pv, appSettings));
                     }
                 // Full mode writes every property, not just those that changed.
                 cc.Save(ConfigurationSaveMode.Full);
